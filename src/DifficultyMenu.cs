@@ -207,7 +207,6 @@ public class DifficultyMenu : MonoBehaviour
 
 		if (GUI.Button(new Rect(this.windowRect.width * 0.125f, this.windowRect.height / 1.45f, 3f * this.windowRect.width / 4f, this.windowRect.height / 9f), "Start",commonButtonGuiStyle))
         {
-			StartCoroutine(playSound());
 			// Any index without a case, including -1, saves 16.
 			switch (this.SelectedListItem){
 			case 0:
@@ -249,24 +248,28 @@ public class DifficultyMenu : MonoBehaviour
 				break;
 			}
 
-			Application.LoadLevel("LoadingScreen");
+			StartCoroutine(playSound("LoadingScreen"));
 		}
 
         if (GUI.Button(new Rect(this.windowRect.width * 0.125f, this.windowRect.height / 1.45f + 1.2f *  this.windowRect.height / 9f, 3f * this.windowRect.width / 4f, this.windowRect.height / 9f), "Main Menu",commonButtonGuiStyle))
         {
-			StartCoroutine(playSound());
-			Application.LoadLevel("MainMenu");
+			StartCoroutine(playSound("MainMenu"));
 		}
 		
 	}
 
     /// <summary>
-    /// Needs an AudioSource with a clip on this object.
+    /// Needs an AudioSource with a clip on this object. A level given is loaded once the clip has
+    /// played.
     /// </summary>
-    private IEnumerator playSound()
+    private IEnumerator playSound(string level = null)
 	{
 			audio.Play();
 			yield return new WaitForSeconds(audio.clip.length);
+			if (level != null)
+			{
+				Application.LoadLevel(level);
+			}
 	}
 
 }

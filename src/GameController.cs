@@ -397,6 +397,7 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
+			PlayerPrefs.SetInt("NewLevel", 0);
 			switch (PlayerPrefs.GetInt("PlayerLevel", 16))
 			{
 				case 16:
@@ -409,8 +410,8 @@ public class GameController : MonoBehaviour
 						if (PlayerPrefs.GetInt("HighScoreMission16", 0) > hitsTarget)
 						{
 							PlayerPrefs.SetInt("PlayerLevel", 19);
-							// NewLevel tells the round-over screen which message to show. It keeps
-							// its old value when the score is not a new best.
+							// NewLevel tells the round-over screen which message to show. It is
+							// cleared above, so a score that is not a new best shows try-again.
 							PlayerPrefs.SetInt("NewLevel", 1);
 						}
 						else

@@ -76,8 +76,8 @@ public class GameOver : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt("NewLevel", 0) == 1)
 			{
-				// PlayerLevel has already been advanced when NewLevel is 1, so the score shown
-				// below is for the new level. It reads 0 until that level is played.
+				// PlayerLevel has already been advanced when NewLevel is 1, so the completed
+				// mission's new best is this round's hits.
 				if (PlayerPrefs.GetInt("PlayerLevel", 16) == 100)
 				{
 					GUILayout.Label("Congatulations, you have completed all of your mission.", LabelStyle);
@@ -87,7 +87,7 @@ public class GameOver : MonoBehaviour
 				{
 					GUILayout.Label("Congatulations, you are now ready for the next challenge.", LabelStyle);
 					GUILayout.Label("High Score:", LabelStyle);
-					GUILayout.Label(PlayerPrefs.GetInt("HighScoreMission" + PlayerPrefs.GetInt("PlayerLevel", 16).ToString(), 0).ToString(), LabelStyle);
+					GUILayout.Label(PlayerPrefs.GetInt("Hits", 0).ToString(), LabelStyle);
 				}
 			}
 			else
@@ -106,28 +106,27 @@ public class GameOver : MonoBehaviour
 		// second button is offset by 1.2 button heights.
 		if (GUI.Button(new Rect(windowRect.width /10, windowRect.height /8 + 1.2f * windowRect.height /2.2f, windowRect.width /1.2f, windowRect.width / 10 ), "New Round", ButtonStyle))
 		{
-			// The scene loads straight after this call, so the click sound can be cut off.
-			StartCoroutine(playSound());
+			// The scene loads once the click sound has played.
 			if (PlayerPrefs.GetInt("GameMode", 1)==1)
 			{
-				Application.LoadLevel("DifficultyMenu");
+				StartCoroutine(playSound("DifficultyMenu"));
 			}
 			else
 			{
-				Application.LoadLevel("MissionMenu");
+				StartCoroutine(playSound("MissionMenu"));
 			}
 		}
 		if (GUI.Button(new Rect(windowRect.width /10, windowRect.height /8 + 1.2f * windowRect.height /2.2f + 1.2f * windowRect.width / 10, windowRect.width /1.2f, windowRect.width / 10 ), "Main Menu", ButtonStyle))
 		{
-			StartCoroutine(playSound());
-			Application.LoadLevel("MainMenu");
+			StartCoroutine(playSound("MainMenu"));
 		}
 	}
 	
-	IEnumerator playSound()
+	IEnumerator playSound(string level)
 	{
 		audio.PlayOneShot(btnClickClip);
 		yield return new WaitForSeconds(btnClickClip.length);
+		Application.LoadLevel(level);
 	}	
 	
 }

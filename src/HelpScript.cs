@@ -81,7 +81,6 @@ public class HelpScript : MonoBehaviour
 		if (GUI.Button(new Rect(windowRect.width /10, windowRect.height /10 + 1.1f * windowRect.height /1.5f, windowRect.width /1.2f, windowRect.width / 15 ), "Main Menu", ButtonStyle))
 		{
 			StartCoroutine(playSound());
-			Application.LoadLevel("MainMenu");
 		}
 	}
 	
@@ -91,5 +90,6 @@ public class HelpScript : MonoBehaviour
 		// This plays the AudioSource's own clip, so a clip must be assigned or the length read
 		// fails.
 		yield return new WaitForSeconds(audio.clip.length);
+		Application.LoadLevel("MainMenu");
 	}
 }

@@ -55,12 +55,12 @@ public class JobTests
 		Assert.Contains("22 yd", Engine.Lines);
 		Assert.DoesNotContain("19 yd", Engine.Lines);
 		Assert.Contains("Large", Engine.Lines);
-		Play("click Start");
+		Play("click Start", "wait 0.3");
 		Assert.Equal("LoadingScreen", Application.loadedLevelName);
 		Assert.Equal(22, PlayerPrefs.GetInt("Distance", 0));
 		Assert.Equal(3, PlayerPrefs.GetInt("TargetSize", 0));
 
-		Play("load DifficultyMenu", "click Start");
+		Play("load DifficultyMenu", "click Start", "wait 0.3");
 		Assert.Equal(16, PlayerPrefs.GetInt("Distance", 0));
 		Assert.Equal(1, PlayerPrefs.GetInt("TargetSize", 0));
 	}
@@ -85,7 +85,7 @@ public class JobTests
 	[InlineData("Round", "key Escape", "MainMenu")]
 	public void MainMenuAndEscapeLeaveEachScreen(string scene, string command, string next)
 	{
-		Play("load " + scene, command);
+		Play("load " + scene, command, "wait 0.3");
 		Assert.Equal(next, Application.loadedLevelName);
 	}
 
@@ -178,22 +178,23 @@ public class JobTests
 		Play("pref GameMode 1", "pref Distance 22", "pref HighScore22 12");
 		EndRound(7);
 		Assert.Equal(new[] { "Round Over", "Distance:  22", "Hits:  7", "High Score:  12", "[New Round]", "[Main Menu]" }, Engine.Lines);
-		Play("click New Round");
+		Play("click New Round", "wait 0.3");
 		Assert.Equal("DifficultyMenu", Application.loadedLevelName);
 	}
 
 	[Theory]
-	[InlineData(16, 21, 19, 1, "Congatulations, you are now ready for the next challenge.")]
-	[InlineData(16, 20, 16, 0, "Sorry, you have not completed this mission.")]
-	[InlineData(27, 21, 100, 1, "You are now a Master Trap Shooter.")]
+	[InlineData(16, 21, 19, 1, "Congatulations, you are now ready for the next challenge.|High Score:|21")]
+	[InlineData(16, 20, 16, 0, "Sorry, you have not completed this mission.|Hits: 20    High Score: 20|Please Try Again.")]
+	[InlineData(27, 21, 100, 1, "Congatulations, you have completed all of your mission.|You are now a Master Trap Shooter.")]
+	[InlineData(19, 0, 19, 0, "Sorry, you have not completed this mission.|Hits: 0    High Score: 0|Please Try Again.")]
 	public void MissionUnlocksTheNextLevelAboveTheTarget(int level, int hits, int nextLevel, int newLevel, string message)
 	{
 		Play("pref GameMode 2", "pref PlayerLevel " + level, "pref HighScoreMission" + level + " 0", "pref NewLevel 9");
 		EndRound(hits);
 		Assert.Equal(nextLevel, PlayerPrefs.GetInt("PlayerLevel", 0));
 		Assert.Equal(newLevel, PlayerPrefs.GetInt("NewLevel", 0));
-		Assert.Contains(message, Engine.Lines);
-		Play("click New Round");
+		Assert.Equal(("Round Over|" + message + "|[New Round]|[Main Menu]").Split('|'), Engine.Lines);
+		Play("click New Round", "wait 0.3");
 		Assert.Equal("MissionMenu", Application.loadedLevelName);
 	}
 }
