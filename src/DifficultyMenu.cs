@@ -18,18 +18,18 @@ public class DifficultyMenu : MonoBehaviour
 	/// 96, width 768 and height about 591.
 	/// </summary>
 	private Rect windowRect = new Rect(0.5f * Screen.width / 4f, Screen.height / 8, 3 * Screen.width / 4, Screen.height / 1.3f);
-	private Rect DropDownRect;
-	private Rect DropDownRect2;
+	private Rect DistanceDropDownRect;
+	private Rect TargetSizeDropDownRect;
 	
-	private Vector2 ListScrollPos; 
-	private Vector2 ListScrollPos2; 
+	private Vector2 DistanceScrollPos; 
+	private Vector2 TargetSizeScrollPos; 
 	private bool DropdownVisible;
 	
-	private int SelectedListItem; 
-	private int SelectedListItem2; 
+	private int SelectedDistanceItem; 
+	private int SelectedTargetSizeItem; 
 	
-	private List<GuiListItem> MyListOfStuff; 
-	private List<GuiListItem> MyListOfStuff2; 
+	private List<GuiListItem> DistanceList; 
+	private List<GuiListItem> TargetSizeList; 
 	
 	public class GuiListItem 
 	{
@@ -59,37 +59,37 @@ public class DifficultyMenu : MonoBehaviour
  
 	void Start () 
 	{
-		this.DropDownRect = new Rect (0.5f * this.windowRect.width /10f, this.windowRect.height / 10f, 1.5f * this.windowRect.width/4f, this.windowRect.height/8f );
-        this.DropDownRect2 = new Rect (5.5f * this.windowRect.width /10f, this.windowRect.height / 10f, 1.5f * this.windowRect.width/4f, this.windowRect.height/8f );
+		this.DistanceDropDownRect = new Rect (0.5f * this.windowRect.width /10f, this.windowRect.height / 10f, 1.5f * this.windowRect.width/4f, this.windowRect.height/8f );
+        this.TargetSizeDropDownRect = new Rect (5.5f * this.windowRect.width /10f, this.windowRect.height / 10f, 1.5f * this.windowRect.width/4f, this.windowRect.height/8f );
 		// -1 means nothing is picked yet. The label then shows a prompt, and Start saves the
 		// default.
-		this.SelectedListItem = -1;
-		this.MyListOfStuff = new List<GuiListItem>();
-		this.SelectedListItem2 = -1;
-		this.MyListOfStuff2 = new List<GuiListItem>();
+		this.SelectedDistanceItem = -1;
+		this.DistanceList = new List<GuiListItem>();
+		this.SelectedTargetSizeItem = -1;
+		this.TargetSizeList = new List<GuiListItem>();
         // Font scale against an 896-pixel-wide layout. For example, a 1792-pixel screen gives 2,
         // so buttons use size 32 and the title 48.
         this.widthHeightRatio = Screen.width / this.originalWidth;
 		// Index order must match the Distance switch under the Start button: indexes 0 to 4 become
 		// 16, 19, 22, 25 and 27.
-		this.MyListOfStuff.Add(new GuiListItem("16 yd"));
+		this.DistanceList.Add(new GuiListItem("16 yd"));
 
-		this.MyListOfStuff.Add(new GuiListItem("19 yd"));
+		this.DistanceList.Add(new GuiListItem("19 yd"));
 
-		this.MyListOfStuff.Add(new GuiListItem("22 yd"));
+		this.DistanceList.Add(new GuiListItem("22 yd"));
 
-		this.MyListOfStuff.Add(new GuiListItem("25 yd"));
+		this.DistanceList.Add(new GuiListItem("25 yd"));
 		
-		this.MyListOfStuff.Add(new GuiListItem("27 yd"));
+		this.DistanceList.Add(new GuiListItem("27 yd"));
 		
         // Index order must match the TargetSize switch: indexes 0 to 3 become 1 to 4.
-        this.MyListOfStuff2.Add(new GuiListItem("Small"));
+        this.TargetSizeList.Add(new GuiListItem("Small"));
 
-		this.MyListOfStuff2.Add(new GuiListItem("Normal"));
+		this.TargetSizeList.Add(new GuiListItem("Normal"));
 
-		this.MyListOfStuff2.Add(new GuiListItem("Large"));
+		this.TargetSizeList.Add(new GuiListItem("Large"));
 
-		this.MyListOfStuff2.Add(new GuiListItem("Huge"));
+		this.TargetSizeList.Add(new GuiListItem("Huge"));
 
 	}
 	 
@@ -137,24 +137,24 @@ public class DifficultyMenu : MonoBehaviour
         commonButtonGuiStyle.normal.textColor = Color.green;
 
 		//Place the Drop down list 
-		GUILayout.BeginArea(new Rect(this.DropDownRect.xMin, this.DropDownRect.yMin + this.DropDownRect.height,  1.5f * this.windowRect.width/4f, 6.1f * this.windowRect.height / 15f), string.Empty, "box");
-		this.ListScrollPos = GUILayout.BeginScrollView(this.ListScrollPos, false, false);
+		GUILayout.BeginArea(new Rect(this.DistanceDropDownRect.xMin, this.DistanceDropDownRect.yMin + this.DistanceDropDownRect.height,  1.5f * this.windowRect.width/4f, 6.1f * this.windowRect.height / 15f), string.Empty, "box");
+		this.DistanceScrollPos = GUILayout.BeginScrollView(this.DistanceScrollPos, false, false);
 		GUILayout.BeginVertical();
 		
-		for (int i = 0; i < this.MyListOfStuff.Count; i++) 
+		for (int i = 0; i < this.DistanceList.Count; i++) 
 		{
-			if (GUILayout.Button(this.MyListOfStuff[i].Name, buttonGuiStyle, GUILayout.Height(this.windowRect.height / 15f)))
+			if (GUILayout.Button(this.DistanceList[i].Name, buttonGuiStyle, GUILayout.Height(this.windowRect.height / 15f)))
 			{	
 				StartCoroutine(playSound());
 				//Manage the selected Member
-				if (this.SelectedListItem != -1)
+				if (this.SelectedDistanceItem != -1)
 				{
-					this.MyListOfStuff[this.SelectedListItem].disable();
+					this.DistanceList[this.SelectedDistanceItem].disable();
 				}
 				// Only one item is Selected at a time. The old one is cleared first, which is
 				// skipped while the index is still -1.
-				this.SelectedListItem = i;
-				this.MyListOfStuff[this.SelectedListItem].enable();
+				this.SelectedDistanceItem = i;
+				this.DistanceList[this.SelectedDistanceItem].enable();
 			} 
 		}
 
@@ -163,22 +163,22 @@ public class DifficultyMenu : MonoBehaviour
 		GUILayout.EndArea();
 		
 		 //Place the Drop down list 
-		GUILayout.BeginArea(new Rect(this.DropDownRect2.xMin, this.DropDownRect2.yMin + this.DropDownRect2.height,  1.5f * this.windowRect.width/4f, 6.1f * this.windowRect.height / 15f), string.Empty, "box");
-		this.ListScrollPos2 = GUILayout.BeginScrollView(this.ListScrollPos2, false, false);
+		GUILayout.BeginArea(new Rect(this.TargetSizeDropDownRect.xMin, this.TargetSizeDropDownRect.yMin + this.TargetSizeDropDownRect.height,  1.5f * this.windowRect.width/4f, 6.1f * this.windowRect.height / 15f), string.Empty, "box");
+		this.TargetSizeScrollPos = GUILayout.BeginScrollView(this.TargetSizeScrollPos, false, false);
 		GUILayout.BeginVertical();
 		
-		for (int i = 0; i < this.MyListOfStuff2.Count; i++) 
+		for (int i = 0; i < this.TargetSizeList.Count; i++) 
 		{
-			if (GUILayout.Button(this.MyListOfStuff2[i].Name, buttonGuiStyle, GUILayout.Height(this.windowRect.height / 15f)))
+			if (GUILayout.Button(this.TargetSizeList[i].Name, buttonGuiStyle, GUILayout.Height(this.windowRect.height / 15f)))
 			{
 				StartCoroutine(playSound());
 				//Manage the selected Member
-				if (this.SelectedListItem2 != -1)
+				if (this.SelectedTargetSizeItem != -1)
 				{
-					this.MyListOfStuff2[this.SelectedListItem2].disable();
+					this.TargetSizeList[this.SelectedTargetSizeItem].disable();
 				}
-				this.SelectedListItem2 = i;
-				this.MyListOfStuff2[this.SelectedListItem2].enable();
+				this.SelectedTargetSizeItem = i;
+				this.TargetSizeList[this.SelectedTargetSizeItem].enable();
 			}
 		}
 		GUILayout.EndVertical();
@@ -186,21 +186,21 @@ public class DifficultyMenu : MonoBehaviour
 		GUILayout.EndArea();
 
 		 //Place the selected distance label
-		GUILayout.BeginArea(this.DropDownRect, string.Empty, "box");
+		GUILayout.BeginArea(this.DistanceDropDownRect, string.Empty, "box");
 		GUILayout.BeginHorizontal();
-		string listLabel = (this.SelectedListItem == -1) ? "Select a Distance" : this.MyListOfStuff[this.SelectedListItem].Name;
+		string distanceLabel = (this.SelectedDistanceItem == -1) ? "Select a Distance" : this.DistanceList[this.SelectedDistanceItem].Name;
 		// Used as a label: the returned text is dropped, so typing changes nothing.
-		GUILayout.TextField(listLabel, textFieldGuiStyle, GUILayout.Height(this.windowRect.height / 10f));
+		GUILayout.TextField(distanceLabel, textFieldGuiStyle, GUILayout.Height(this.windowRect.height / 10f));
 		GUILayout.EndHorizontal();
 		
 		GUILayout.EndArea();
         
 
 		 //Place the selected target size label
-		GUILayout.BeginArea(this.DropDownRect2, string.Empty, "box");
+		GUILayout.BeginArea(this.TargetSizeDropDownRect, string.Empty, "box");
 		GUILayout.BeginHorizontal();
-		string listLabel2 = (this.SelectedListItem2 == -1) ? "Target Size" : this.MyListOfStuff2[this.SelectedListItem2].Name;
-        GUILayout.TextField(listLabel2, textFieldGuiStyle, GUILayout.Height(this.windowRect.height / 10f));
+		string targetSizeLabel = (this.SelectedTargetSizeItem == -1) ? "Target Size" : this.TargetSizeList[this.SelectedTargetSizeItem].Name;
+        GUILayout.TextField(targetSizeLabel, textFieldGuiStyle, GUILayout.Height(this.windowRect.height / 10f));
 		GUILayout.EndHorizontal();
 		
 		GUILayout.EndArea();
@@ -208,7 +208,7 @@ public class DifficultyMenu : MonoBehaviour
 		if (GUI.Button(new Rect(this.windowRect.width * 0.125f, this.windowRect.height / 1.45f, 3f * this.windowRect.width / 4f, this.windowRect.height / 9f), "Start",commonButtonGuiStyle))
         {
 			// Any index without a case, including -1, saves 16.
-			switch (this.SelectedListItem){
+			switch (this.SelectedDistanceItem){
 			case 0:
 				PlayerPrefs.SetInt ("Distance", 16);
 				break;
@@ -230,7 +230,7 @@ public class DifficultyMenu : MonoBehaviour
 			}
 			
 			// With no size picked, 1 is saved.
-			switch (this.SelectedListItem2){
+			switch (this.SelectedTargetSizeItem){
 			case 0:
 				PlayerPrefs.SetInt ("TargetSize", 1);
 				break;
