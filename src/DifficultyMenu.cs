@@ -36,16 +36,16 @@ public class DifficultyMenu : MonoBehaviour
 		public bool Selected; 
         public string Name;
         
-        public GuiListItem(bool mSelected, string mName)
+        public GuiListItem(bool selected, string name)
 		{
-			this.Selected = mSelected;
-			this.Name = mName;
+			this.Selected = selected;
+			this.Name = name;
 		}
 		
-		 public GuiListItem( string mName)
+		 public GuiListItem( string name)
 		{
 			this.Selected = false;
-			this.Name=mName;
+			this.Name=name;
 		}
 		
 		public void enable(){
