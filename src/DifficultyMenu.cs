@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class DifficultyMenu : MonoBehaviour 
 {	
     public Font font; 
-    private float widthHeightRatio; 
+    private float widthRatio; 
     public float originalFontSize = 16f;
     public float originalWidth = 896f;
 	
@@ -69,7 +69,7 @@ public class DifficultyMenu : MonoBehaviour
 		this.TargetSizeList = new List<GuiListItem>();
         // Font scale against an 896-pixel-wide layout. For example, a 1792-pixel screen gives 2,
         // so buttons use size 32 and the title 48.
-        this.widthHeightRatio = Screen.width / this.originalWidth;
+        this.widthRatio = Screen.width / this.originalWidth;
 		// Index order must match the Distance switch under the Start button: indexes 0 to 4 become
 		// 16, 19, 22, 25 and 27.
 		this.DistanceList.Add(new GuiListItem("16 yd"));
@@ -106,7 +106,7 @@ public class DifficultyMenu : MonoBehaviour
 	{
         GUIStyle windowGuiStyle = new GUIStyle(GUI.skin.window);
         windowGuiStyle.font = this.font;
-        windowGuiStyle.fontSize = (int)(this.widthHeightRatio * this.originalFontSize * 1.5f);
+        windowGuiStyle.fontSize = (int)(this.widthRatio * this.originalFontSize * 1.5f);
         windowGuiStyle.normal.textColor = Color.red;
         windowGuiStyle.onNormal.background = null;
         windowGuiStyle.border.top = 5;
@@ -124,10 +124,10 @@ public class DifficultyMenu : MonoBehaviour
         GUIStyle textFieldGuiStyle = new GUIStyle(GUI.skin.textField);
 
         buttonGuiStyle.font = this.font;
-        buttonGuiStyle.fontSize = (int)(this.widthHeightRatio * this.originalFontSize);
+        buttonGuiStyle.fontSize = (int)(this.widthRatio * this.originalFontSize);
 
         textFieldGuiStyle.font = this.font;
-        textFieldGuiStyle.fontSize = (int)(this.widthHeightRatio * this.originalFontSize);
+        textFieldGuiStyle.fontSize = (int)(this.widthRatio * this.originalFontSize);
         textFieldGuiStyle.normal.textColor = Color.green;
         // This changes the shared skin, so it reaches the copy taken on the next call, not the
         // style already copied above.

@@ -16,7 +16,7 @@ public class GameController : MonoBehaviour
 	public float speed = 0.1f;
 	public float originalFontSize = 16;
 	public float originalWidth = 896;
-	private float widthHeightRatio;
+	private float widthRatio;
 	/// <summary>
 	/// Sized from the screen when the component is created, so it centres a window a third of the
 	/// screen wide and high.
@@ -47,7 +47,7 @@ public class GameController : MonoBehaviour
 		audio.Play();
 		// Scales fonts against an 896-pixel-wide layout, e.g. a 1792-pixel screen gives 2.0 and a
 		// 32-point label.
-		widthHeightRatio = Screen.width / originalWidth;
+		widthRatio = Screen.width / originalWidth;
 		
 		targetSize1 = new Vector3(1.2f, 0.2f, 1.2f);
 		targetSize2 = new Vector3(1.5f, 0.2f, 1.5f);
@@ -318,7 +318,7 @@ public class GameController : MonoBehaviour
 		GUIStyle LabelStyle = new GUIStyle(GUI.skin.label);
 		
 		LabelStyle.font = font;
-		LabelStyle.fontSize = (int)(widthHeightRatio * originalFontSize);
+		LabelStyle.fontSize = (int)(widthRatio * originalFontSize);
 		LabelStyle.normal.textColor = Color.green;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		

@@ -8,7 +8,7 @@ public class GameOver : MonoBehaviour
 {
 	public float originalFontSize = 16;
 	public float originalWidth = 896;
-	private float widthHeightRatio;
+	private float widthRatio;
 	public Font font;
 	private Rect windowRect = new Rect(Screen.width/4 , Screen.height/6, Screen.width/2, Screen.height/1.5f);
 	
@@ -18,7 +18,7 @@ public class GameOver : MonoBehaviour
     void Start()
 	{
 		audio.PlayOneShot(gameOverClip);
-		widthHeightRatio = Screen.width / originalWidth;
+		widthRatio = Screen.width / originalWidth;
 		
 	}
 	
@@ -35,7 +35,7 @@ public class GameOver : MonoBehaviour
 		GUIStyle WindowStyle = new GUIStyle(GUI.skin.window);
 		WindowStyle.font = font;
 		// The title is 1.5 times the body font, e.g. 24 points at the 896-pixel reference width.
-		WindowStyle.fontSize = (int)(widthHeightRatio * originalFontSize * 1.5f);
+		WindowStyle.fontSize = (int)(widthRatio * originalFontSize * 1.5f);
 		WindowStyle.normal.textColor = Color.red;
 		WindowStyle.onNormal.background = null;
 		WindowStyle.border.top = 5;
@@ -49,15 +49,15 @@ public class GameOver : MonoBehaviour
 		GUIStyle ButtonStyle = new GUIStyle(GUI.skin.button);
 		
 		ButtonStyle.font = font;
-		ButtonStyle.fontSize = (int)(widthHeightRatio * originalFontSize);
+		ButtonStyle.fontSize = (int)(widthRatio * originalFontSize);
 		ButtonStyle.normal.textColor = Color.green;
 		GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 		
 		GUIStyle LabelStyle = new GUIStyle(GUI.skin.label);
 		
 		LabelStyle.font = font;
-		LabelStyle.fontSize = (int)(widthHeightRatio * originalFontSize);
-		LabelStyle.padding.top = (int)(widthHeightRatio * 12);
+		LabelStyle.fontSize = (int)(widthRatio * originalFontSize);
+		LabelStyle.padding.top = (int)(widthRatio * 12);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		
 		GUILayout.BeginArea(new Rect(windowRect.width /10, windowRect.height /8, windowRect.width /1.2f, windowRect.height /2), string.Empty, "box");

@@ -8,7 +8,7 @@ public class HelpScript : MonoBehaviour
 {
 	public float originalFontSize = 16;
 	public float originalWidth = 896;
-	private float widthHeightRatio;
+	private float widthRatio;
 	/// <summary>
 	/// The window is centred and takes three quarters of the screen width and two thirds of its
 	/// height.
@@ -19,7 +19,7 @@ public class HelpScript : MonoBehaviour
 
     void Start()
 	{
-		widthHeightRatio = Screen.width / originalWidth;
+		widthRatio = Screen.width / originalWidth;
 	}
 	
 	void Update()
@@ -35,7 +35,7 @@ public class HelpScript : MonoBehaviour
 	{
 		GUIStyle WindowStyle = new GUIStyle(GUI.skin.window);
 		WindowStyle.font = font;
-		WindowStyle.fontSize = (int)(widthHeightRatio * originalFontSize * 1.5f);
+		WindowStyle.fontSize = (int)(widthRatio * originalFontSize * 1.5f);
 		WindowStyle.normal.textColor = Color.red;
 		WindowStyle.onNormal.background = null;
 		WindowStyle.border.top = 5;
@@ -49,7 +49,7 @@ public class HelpScript : MonoBehaviour
 		GUIStyle ButtonStyle = new GUIStyle(GUI.skin.button);
 		
 		ButtonStyle.font = font;
-		ButtonStyle.fontSize = (int)(widthHeightRatio * originalFontSize);
+		ButtonStyle.fontSize = (int)(widthRatio * originalFontSize);
 		ButtonStyle.normal.textColor = Color.green;
 		GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 		
@@ -57,8 +57,8 @@ public class HelpScript : MonoBehaviour
 		
 		LabelStyle.font = font;
 		// Help text is 0.8 times the base size, so the longer lines fit the scroll area.
-		LabelStyle.fontSize = (int)(widthHeightRatio * originalFontSize * 0.8f);
-		LabelStyle.padding.top = (int)(widthHeightRatio * 12);
+		LabelStyle.fontSize = (int)(widthRatio * originalFontSize * 0.8f);
+		LabelStyle.padding.top = (int)(widthRatio * 12);
 		GUI.skin.label.alignment = TextAnchor.UpperLeft;
 		
 		GUILayout.BeginArea(new Rect(windowRect.width /10, windowRect.height /10, windowRect.width /1.2f, windowRect.height /1.5f), string.Empty, "box");
